@@ -677,7 +677,7 @@ namespace App {
       // make Insert throw.
       secondaryCodeLabel.Text = scanner.GetFirstMatch().C().ToString(StringTables.StringTable.CachedText264()).Insert(scanner.GetFirstMatch().C().ToString(StringTables.StringTable.CachedText264()).Length - 2, StringTables.StringTable.CachedText069());
      } else if (scanner.GetFirstEntry() != null) {
-      deviceNameLabel.Text = scanner.GetFirstEntry().a();
+      deviceNameLabel.Text = scanner.GetFirstEntry().GetPath();
       primaryCodeLabel.Text = StringTables.StringTable.CachedText236();
       secondaryCodeLabel.Text = StringTables.StringTable.CachedText236();
      } else {

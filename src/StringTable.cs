@@ -1,0 +1,143 @@
+namespace StringTables
+{
+    /// <summary>
+    /// Holds the texts the program shows. Each entry returns a placeholder naming itself, except
+    /// where the code fixes the value by how it uses it: the empty string, the code format, the
+    /// code separator, the image resources' manifest name, two format strings and a file filter.
+    /// </summary>
+    public static class StringTable
+    {
+        public static string CachedText000() { return "CachedText000"; }
+        public static string CachedText001() { return "CachedText001"; }
+        public static string CachedText002() { return "CachedText002"; }
+        public static string CachedText003() { return "CachedText003"; }
+        public static string CachedText004() { return "CachedText004"; }
+        public static string CachedText005() { return "CachedText005"; }
+        public static string CachedText006() { return ""; }
+        public static string CachedText007() { return "CachedText007"; }
+        public static string CachedText008() { return "CachedText008"; }
+        public static string CachedText009() { return "CachedText009"; }
+        public static string CachedText010() { return "CachedText010"; }
+        public static string CachedText011() { return "CachedText011"; }
+        public static string CachedText012() { return "CachedText012"; }
+        public static string CachedText013() { return "CachedText013"; }
+        public static string CachedText014() { return "CachedText014"; }
+        public static string CachedText015() { return "CachedText015"; }
+        public static string CachedText016() { return "CachedText016"; }
+        public static string CachedText017() { return "CachedText017"; }
+        public static string CachedText018() { return "CachedText018"; }
+        public static string CachedText019() { return "CachedText019"; }
+        public static string CachedText020() { return "CachedText020"; }
+        public static string CachedText021() { return "CachedText021"; }
+        public static string CachedText022() { return "CachedText022"; }
+        public static string CachedText023() { return "CachedText023"; }
+        public static string CachedText024() { return "CachedText024"; }
+        public static string CachedText025() { return "CachedText025"; }
+        public static string CachedText026() { return "CachedText026"; }
+        public static string CachedText027() { return "CachedText027"; }
+        public static string CachedText028() { return "CachedText028"; }
+        public static string CachedText029() { return "CachedText029"; }
+        public static string CachedText030() { return "CachedText030 {0}"; }
+        public static string CachedText031() { return "CachedText031 {0}"; }
+        public static string CachedText032() { return "CachedText032"; }
+        public static string CachedText033() { return "CachedText033"; }
+        public static string CachedText034() { return "CachedText034|*.*"; }
+        public static string CachedText035() { return "CachedText035"; }
+        public static string CachedText069() { return "."; }
+        public static string CachedText077() { return "CachedText077"; }
+        public static string CachedText094() { return "App.ImageResources"; }
+        public static string CachedText095() { return "CachedText095"; }
+        public static string CachedText096() { return "CachedText096"; }
+        public static string CachedText097() { return "CachedText097"; }
+        public static string CachedText098() { return "CachedText098"; }
+        public static string CachedText099() { return "CachedText099"; }
+        public static string CachedText100() { return "CachedText100"; }
+        public static string CachedText101() { return "CachedText101"; }
+        public static string CachedText102() { return "CachedText102"; }
+        public static string CachedText103() { return "CachedText103"; }
+        public static string CachedText104() { return "CachedText104"; }
+        public static string CachedText105() { return "CachedText105"; }
+        public static string CachedText164() { return "CachedText164"; }
+        public static string CachedText195() { return "CachedText195"; }
+        public static string CachedText196() { return "CachedText196"; }
+        public static string CachedText197() { return "CachedText197"; }
+        public static string CachedText198() { return "CachedText198"; }
+        public static string CachedText199() { return "CachedText199"; }
+        public static string CachedText200() { return "CachedText200"; }
+        public static string CachedText201() { return "CachedText201"; }
+        public static string CachedText202() { return "CachedText202"; }
+        public static string CachedText203() { return "CachedText203"; }
+        public static string CachedText204() { return "CachedText204"; }
+        public static string CachedText205() { return "CachedText205"; }
+        public static string CachedText206() { return "CachedText206"; }
+        public static string CachedText207() { return "CachedText207"; }
+        public static string CachedText208() { return "CachedText208"; }
+        public static string CachedText209() { return "CachedText209"; }
+        public static string CachedText210() { return "CachedText210"; }
+        public static string CachedText211() { return "CachedText211"; }
+        public static string CachedText212() { return "CachedText212"; }
+        public static string CachedText213() { return "CachedText213"; }
+        public static string CachedText214() { return "CachedText214"; }
+        public static string CachedText215() { return "CachedText215"; }
+        public static string CachedText216() { return "CachedText216"; }
+        public static string CachedText217() { return "CachedText217"; }
+        public static string CachedText218() { return "CachedText218"; }
+        public static string CachedText219() { return "CachedText219"; }
+        public static string CachedText220() { return "CachedText220"; }
+        public static string CachedText221() { return "CachedText221"; }
+        public static string CachedText222() { return "CachedText222"; }
+        public static string CachedText223() { return "CachedText223"; }
+        public static string CachedText224() { return "CachedText224"; }
+        public static string CachedText225() { return "CachedText225"; }
+        public static string CachedText226() { return "CachedText226"; }
+        public static string CachedText227() { return "CachedText227"; }
+        public static string CachedText228() { return "CachedText228"; }
+        public static string CachedText229() { return "CachedText229"; }
+        public static string CachedText230() { return "CachedText230"; }
+        public static string CachedText231() { return "CachedText231"; }
+        public static string CachedText232() { return "CachedText232"; }
+        public static string CachedText233() { return "CachedText233"; }
+        public static string CachedText234() { return "CachedText234"; }
+        public static string CachedText235() { return "CachedText235"; }
+        public static string CachedText236() { return "CachedText236"; }
+        public static string CachedText237() { return "CachedText237"; }
+        public static string CachedText238() { return "CachedText238"; }
+        public static string CachedText239() { return "CachedText239"; }
+        public static string CachedText240() { return "CachedText240"; }
+        public static string CachedText241() { return "CachedText241"; }
+        public static string CachedText242() { return "CachedText242"; }
+        public static string CachedText243() { return "CachedText243"; }
+        public static string CachedText244() { return "CachedText244"; }
+        public static string CachedText245() { return "CachedText245"; }
+        public static string CachedText246() { return "CachedText246"; }
+        public static string CachedText247() { return "CachedText247"; }
+        public static string CachedText248() { return "CachedText248"; }
+        public static string CachedText249() { return "CachedText249"; }
+        public static string CachedText250() { return "CachedText250"; }
+        public static string CachedText251() { return "CachedText251"; }
+        public static string CachedText252() { return "CachedText252"; }
+        public static string CachedText253() { return "CachedText253"; }
+        public static string CachedText254() { return "CachedText254"; }
+        public static string CachedText255() { return "CachedText255"; }
+        public static string CachedText256() { return "CachedText256"; }
+        public static string CachedText257() { return "CachedText257"; }
+        public static string CachedText258() { return "CachedText258"; }
+        public static string CachedText259() { return "CachedText259"; }
+        public static string CachedText260() { return "CachedText260"; }
+        public static string CachedText261() { return "CachedText261"; }
+        public static string CachedText262() { return "CachedText262"; }
+        public static string CachedText263() { return "CachedText263"; }
+        public static string CachedText264() { return "X4"; }
+        public static string CachedText265() { return "CachedText265"; }
+        public static string CachedText266() { return "CachedText266"; }
+        public static string CachedText267() { return "CachedText267"; }
+        public static string CachedText268() { return "CachedText268"; }
+        public static string CachedText269() { return "CachedText269"; }
+        public static string CachedText270() { return "CachedText270"; }
+        public static string CachedText271() { return "CachedText271"; }
+        public static string CachedText272() { return "CachedText272"; }
+        public static string CachedText273() { return "CachedText273"; }
+        public static string CachedText274() { return "CachedText274"; }
+        public static string CachedText275() { return "CachedText275"; }
+    }
+}
