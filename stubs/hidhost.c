@@ -27,6 +27,7 @@
 #define ERROR_INSUFFICIENT_BUFFER 122
 #define ERROR_NO_MORE_ITEMS 259
 #define HIDP_STATUS_SUCCESS 0x110000
+#define HIDP_STATUS_INVALID_PREPARSED_DATA 0xC0110001
 
 enum { VENDOR, PRODUCT, VERSION, USAGE_PAGE, USAGE, FEATURE_LENGTH, MEMORY, KEYS };
 static const char *const keys[KEYS] = {
@@ -139,6 +140,8 @@ int HidD_GetPreparsedData(struct device *device, uint16_t **data)
 
 int HidP_GetCaps(const uint16_t *data, uint16_t *caps)
 {
+    if (!data)
+        return HIDP_STATUS_INVALID_PREPARSED_DATA;
     memcpy(caps, data, 32 * sizeof *caps);
     return HIDP_STATUS_SUCCESS;
 }

@@ -14,8 +14,8 @@ namespace App.Tests
     /// </summary>
     internal static class Devices
     {
-        public const string Keyboard = "vendor 0x1234\nproduct 0x2A5C\nversion 0x0100\nusage_page 1\nusage 6\nfeature_length 16\nmemory 64\n";
-        public const string VendorDevice = "vendor 0x1234\nproduct 0x7001\nversion 0x0200\nusage_page 0xFF00\nusage 1\nfeature_length 16\nmemory 64\n";
+        public const string Keyboard = "vendor 0x1234\nproduct 0x2A5C\nversion 0x0100\nusage_page 1\nusage 6\nfeature_length 16\nmemory 512\n";
+        public const string VendorDevice = "vendor 0x1234\nproduct 0x7001\nversion 0x0200\nusage_page 0xFF00\nusage 1\nfeature_length 16\nmemory 512\n";
 
         /// <summary>
         /// Each pair is a file name and its text.

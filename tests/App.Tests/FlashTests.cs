@@ -30,13 +30,13 @@ namespace App.Tests
             reader.Load(Devices.Script("2A5C\n01.00\n0002: 01 02 03 04 05 06 07 08 09 0A 0B 0C 0D 0E 0F 10 11 12 13 14 15 16 17 18\n"));
             Assert.True(reader.ExecuteScript(Keyboard(), () => notices.Add("first"), () => notices.Add("second")));
             Assert.Equal(new[] { "first", "second" }, notices);
-            reader.Load(Devices.Script("2A5C\n01.00\n0030: AA BB\n"));
+            reader.Load(Devices.Script("2A5C\n01.00\n0130: AA BB\n"));
             Assert.True(reader.ExecuteScript(Keyboard(), () => { }, () => { }));
             byte[] memory = Memory(folder);
-            Assert.Equal(64, memory.Length);
+            Assert.Equal(512, memory.Length);
             Assert.Equal(new byte[] { 0, 0, 1, 2 }, new ArraySegment<byte>(memory, 0, 4));
             Assert.Equal(0x18, memory[0x19]);
-            Assert.Equal(new byte[] { 0xAA, 0xBB }, new ArraySegment<byte>(memory, 0x30, 2));
+            Assert.Equal(new byte[] { 0xAA, 0xBB }, new ArraySegment<byte>(memory, 0x130, 2));
         }
 
         [Fact]
@@ -54,7 +54,7 @@ namespace App.Tests
             Devices.Folder("keyboard", Devices.Keyboard);
             TextBox log = new TextBox();
             ScriptFileReader reader = new ScriptFileReader(new ILogger(log));
-            reader.Load(Devices.Script("2A5C\n01.00\n003F: 01 02\n"));
+            reader.Load(Devices.Script("2A5C\n01.00\n01FF: 01 02\n"));
             bool secondShown = false;
             Assert.False(reader.ExecuteScript(Keyboard(), () => { }, () => secondShown = true));
             Assert.False(secondShown);
