@@ -47,34 +47,38 @@ namespace App
         /// </summary>
         public override void WriteBuffer(uint offset, int BufferSize, byte[] Buffer)
         {
-            for (int done = 0; done < BufferSize; done += this.ChunkLength(BufferSize - done))
+            for (int done = 0, count; done < BufferSize; done += count)
             {
-                byte[] report = this.Request(WriteCommand, offset + (uint)done, this.ChunkLength(BufferSize - done));
-                Array.Copy(Buffer, done, report, HeaderLength, this.ChunkLength(BufferSize - done));
-                if (!new PortController.FeatureWriteStrategy().Write(report, this.handle))
-                {
-                    throw new Win32Exception();
-                }
+                count = this.ChunkLength(BufferSize - done);
+                byte[] report = this.Request(WriteCommand, offset + (uint)done, count);
+                Array.Copy(Buffer, done, report, HeaderLength, count);
+                this.Send(report);
             }
         }
 
         public override void ReadBuffer(uint offset, int BufferSize, ref byte[] Buffer)
         {
-            for (int done = 0; done < BufferSize; done += this.ChunkLength(BufferSize - done))
+            for (int done = 0, count; done < BufferSize; done += count)
             {
-                byte[] report = this.Request(ReadCommand, offset + (uint)done, this.ChunkLength(BufferSize - done));
+                count = this.ChunkLength(BufferSize - done);
+                this.Send(this.Request(ReadCommand, offset + (uint)done, count));
+                byte[] report = new byte[this.reportLength];
                 bool deviceDetected = true;
-                bool success = new PortController.FeatureWriteStrategy().Write(report, this.handle);
-                if (success)
-                {
-                    report = new byte[this.reportLength];
-                    new PortController.FeatureReadStrategy().Read(this.handle, this.handle, this.handle, ref deviceDetected, ref report, ref success);
-                }
+                bool success = false;
+                new PortController.FeatureReadStrategy().Read(this.handle, this.handle, this.handle, ref deviceDetected, ref report, ref success);
                 if (!success)
                 {
                     throw new Win32Exception();
                 }
-                Array.Copy(report, 1, Buffer, done, this.ChunkLength(BufferSize - done));
+                Array.Copy(report, 1, Buffer, done, count);
+            }
+        }
+
+        private void Send(byte[] report)
+        {
+            if (!new PortController.FeatureWriteStrategy().Write(report, this.handle))
+            {
+                throw new Win32Exception();
             }
         }
 
