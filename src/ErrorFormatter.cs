@@ -37,7 +37,7 @@ namespace App {
 
      String message = StringTables.StringTable.CachedText006(); // message text
      // Buffer of 129 NUL characters. FormatMessage is told it may use 128 of them, which leaves
-     // one character spare.
+     // one character spare; only the length it returns is kept.
      message = new String(Convert.ToChar(0), 129); // clear
 
      Int64 source = 0; // source of message
@@ -52,7 +52,8 @@ namespace App {
      );
 
      // System messages end in CR LF, so those two characters are cut. A length of 0 means
-     // FormatMessage failed, and the text is then left as is.
+     // FormatMessage failed, and the text is then empty.
+     message = message.Substring(0, length); // drop the unused NUL padding
      if (length > 2) { // if have
       message = message.Remove(length - 2, 2); // del CR + LF
      }

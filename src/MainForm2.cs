@@ -612,9 +612,10 @@ namespace App {
     private void SaveLogMenuItem_Click(Object sender, EventArgs e) { logger.SaveLog(); }
 
     private void AboutMenuItem_Click(Object sender, EventArgs e) {
-     // Shown modally, so the main form stays blocked until the dialog closes.
-     AboutForm j = new AboutForm();
-     j.ShowDialog(); // Dialog Open
+     // Shown modally, so the main form stays blocked until the dialog closes; then it is disposed.
+     using (AboutForm j = new AboutForm()) {
+      j.ShowDialog(); // Dialog Open
+     }
     }
 
     /// <summary>

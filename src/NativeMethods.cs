@@ -34,6 +34,9 @@ namespace App
         [DllImport("kernel32.dll", SetLastError = true)]
         internal static extern Boolean CancelIo(SafeFileHandle file);
 
+        [DllImport("kernel32.dll", SetLastError = true)]
+        internal static extern Boolean CloseHandle(IntPtr handle);
+
         [DllImport("kernel32.dll", CharSet = CharSet.Auto, SetLastError = true)]
         internal static extern IntPtr CreateEvent(IntPtr eventAttributes, Boolean manualReset, Boolean initialState, String name);
 

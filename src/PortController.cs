@@ -254,7 +254,8 @@ namespace App
         }
 
         /// <summary>
-        /// On legacy systems the native call is skipped and false is returned.
+        /// On legacy systems the native call is skipped and false is returned; otherwise the native
+        /// call's result is.
         /// </summary>
         public Boolean TrySetNumInputBuffers
                 (
@@ -270,7 +271,7 @@ namespace App
                     !this.IsLegacyWindows();
 
                 if (canContinue)
-                    SetNumInputBuffers(hidHandle, numberOfInputBuffers);
+                    canContinue = SetNumInputBuffers(hidHandle, numberOfInputBuffers);
 
                 return canContinue;
             }
@@ -363,7 +364,7 @@ namespace App
                         StringTable.CachedText012(),
                         exn.TargetSite.Name
                     };
-            String.Concat(message);
+            System.Diagnostics.Trace.WriteLine(String.Concat(message));
         }
 
         public PortController()
@@ -434,7 +435,7 @@ namespace App
             {
                 try
                 {
-                    success = PortController.GetInputReport(hidHandle, inputReportBuffer, inputReportBuffer.Length + 1);
+                    success = PortController.GetInputReport(hidHandle, inputReportBuffer, inputReportBuffer.Length);
                 }
                 catch (System.Exception exn)
                 {
@@ -520,6 +521,7 @@ namespace App
 
                 int numberOfBytesRead = 0;
                 int result = 0;
+                bool pending = false;
 
                 try
                 {
@@ -541,6 +543,8 @@ namespace App
                     // A true return means the read finished at once and numberOfBytesRead is
                     // already set. Any false return, pending or failed, leads to the wait below.
                     success = NativeMethods.ReadFile(readHandle, nonManagedBuffer, inputReportBuffer.Length, ref numberOfBytesRead, nonManagedOverlapped);
+                    // 997 is ERROR_IO_PENDING: the read goes on and writes into the buffers later.
+                    pending = !success && Marshal.GetLastWin32Error() == 997;
 
                     bool canContinue;
 
@@ -556,15 +560,14 @@ namespace App
                         switch (result)
                         {
                             case 0:
-                                success = true;
-                                // With bWait false this only fetches the byte count of the
-                                // completed read.
-                                NativeMethods.GetOverlappedResult(readHandle, nonManagedOverlapped, ref numberOfBytesRead, false);
+                                // With bWait false this only fetches the result and the byte count
+                                // of the completed read.
+                                success = NativeMethods.GetOverlappedResult(readHandle, nonManagedOverlapped, ref numberOfBytesRead, false);
                                 break;
 
                             case 258:
-                                // The pending read is cancelled before finally frees the buffers
-                                // it was writing into.
+                                // The pending read is cancelled, and finally waits for it to end
+                                // before it frees the buffers it was writing into.
                                 this.CancelPendingIo(hidHandle, readHandle, writeHandle, eventObject);
                                 success = false;
                                 deviceDetected = false;
@@ -591,6 +594,13 @@ namespace App
                 }
                 finally
                 {
+                    // A cancelled read may still write into the buffers until it has ended.
+                    if (pending && !success)
+                        NativeMethods.GetOverlappedResult(readHandle, nonManagedOverlapped, ref numberOfBytesRead, true);
+
+                    if (eventObject != IntPtr.Zero)
+                        NativeMethods.CloseHandle(eventObject);
+
                     // Frees only what was allocated, so an exception partway through still
                     // releases both blocks.
                     if (nonManagedBuffer != IntPtr.Zero)
@@ -626,6 +636,7 @@ namespace App
 
                 int numberOfBytesRead = 0;
                 int result = 0;
+                bool pending = false;
 
                 try
                 {
@@ -640,6 +651,8 @@ namespace App
                     Marshal.StructureToPtr(hidOverlapped, nonManagedOverlapped, false);
 
                     success = NativeMethods.ReadFile(readHandle, nonManagedBuffer, inputReportBuffer.Length, ref numberOfBytesRead, nonManagedOverlapped);
+                    // 997 is ERROR_IO_PENDING: the read goes on and writes into the buffers later.
+                    pending = !success && Marshal.GetLastWin32Error() == 997;
 
                     bool canContinue;
 
@@ -654,8 +667,7 @@ namespace App
                         switch (result)
                         {
                             case 0:
-                                success = true;
-                                NativeMethods.GetOverlappedResult(readHandle, nonManagedOverlapped, ref numberOfBytesRead, false);
+                                success = NativeMethods.GetOverlappedResult(readHandle, nonManagedOverlapped, ref numberOfBytesRead, false);
                                 break;
 
                             case 258:
@@ -682,6 +694,12 @@ namespace App
                 }
                 finally
                 {
+                    if (pending && !success)
+                        NativeMethods.GetOverlappedResult(readHandle, nonManagedOverlapped, ref numberOfBytesRead, true);
+
+                    if (eventObject != IntPtr.Zero)
+                        NativeMethods.CloseHandle(eventObject);
+
                     if (nonManagedBuffer != IntPtr.Zero)
                         Marshal.FreeHGlobal(nonManagedBuffer);
 
@@ -746,7 +764,7 @@ namespace App
                 Boolean success = false;
                 try
                 {
-                    success = PortController.SetOutputReport(writeHandle, reportBuffer, reportBuffer.Length + 1);
+                    success = PortController.SetOutputReport(writeHandle, reportBuffer, reportBuffer.Length);
 
                     return success;
                 }
