@@ -47,7 +47,7 @@ namespace App
         /// <summary>
         /// Product name of the caps that the last scan read.
         /// </summary>
-        public string B()
+        public string GetProductName()
         {
             return this.Controller.GetProductName(this.Controller.Capabilities);
         }

@@ -16,17 +16,17 @@ namespace App
             this.attributes = attributes;
         }
 
-        public ChannelBase A()
+        public ChannelBase GetChannel()
         {
             return this.channel;
         }
 
-        public short b()
+        public short GetProductId()
         {
             return this.attributes.ProductId;
         }
 
-        public short C()
+        public short GetVersionNumber()
         {
             return this.attributes.VersionNumber;
         }

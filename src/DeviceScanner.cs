@@ -68,9 +68,9 @@ namespace App
         {
             foreach (DeviceEntry current in this.entries)
             {
-                if (current.GetFirstCollection() != null)
+                if (current.GetFirstMatch() != null)
                 {
-                    return current.GetFirstCollection();
+                    return current.GetFirstMatch();
                 }
             }
             return null;
@@ -117,7 +117,7 @@ namespace App
             /// <summary>
             /// Null and empty match lists are treated alike.
             /// </summary>
-            public CommandMatcher GetFirstCollection()
+            public CommandMatcher GetFirstMatch()
             {
                 if (this.matches != null && this.matches.Count > 0)
                 {

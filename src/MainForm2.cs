@@ -638,8 +638,8 @@ namespace App {
      if (scriptReader.IsLoaded() && scanner.GetFirstMatch() != null && primaryCodeLabel.Text == scriptReader.GetPrimaryCodeText() && secondaryCodeLabel.Text == scriptReader.GetSecondaryCodeText()) {
       // Same formatting as the code labels in UpdateView, so keep both places in step.
       logger.Write(StringTables.StringTable.CachedText263() +
-       scanner.GetFirstMatch().b().ToString(StringTables.StringTable.CachedText264()) + StringTables.StringTable.CachedText077() +
-       scanner.GetFirstMatch().C().ToString(StringTables.StringTable.CachedText264()).Insert(scanner.GetFirstMatch().C().ToString(StringTables.StringTable.CachedText264()).Length - 2, StringTables.StringTable.CachedText069()));
+       scanner.GetFirstMatch().GetProductId().ToString(StringTables.StringTable.CachedText264()) + StringTables.StringTable.CachedText077() +
+       scanner.GetFirstMatch().GetVersionNumber().ToString(StringTables.StringTable.CachedText264()).Insert(scanner.GetFirstMatch().GetVersionNumber().ToString(StringTables.StringTable.CachedText264()).Length - 2, StringTables.StringTable.CachedText069()));
       // The two notice methods are passed as callbacks, and ExecuteScript decides when they run.
       // The result only selects which log line is written.
       if (scriptReader.ExecuteScript(scanner.GetFirstMatch(), ShowFirstNotice, ShowSecondNotice)) {
@@ -671,12 +671,12 @@ namespace App {
      // entry without a match fills only the name. With neither, all three show the placeholder
      // text.
      if (scanner.GetFirstMatch() != null) {
-      deviceNameLabel.Text = scanner.GetFirstMatch().A().B();
-      primaryCodeLabel.Text = scanner.GetFirstMatch().b().ToString(StringTables.StringTable.CachedText264());
+      deviceNameLabel.Text = scanner.GetFirstMatch().GetChannel().GetProductName();
+      primaryCodeLabel.Text = scanner.GetFirstMatch().GetProductId().ToString(StringTables.StringTable.CachedText264());
       // A separator is inserted before the last two characters of the formatted code. Example: a
       // formatted "ABCD" becomes "AB", separator, "CD". A result shorter than two characters would
       // make Insert throw.
-      secondaryCodeLabel.Text = scanner.GetFirstMatch().C().ToString(StringTables.StringTable.CachedText264()).Insert(scanner.GetFirstMatch().C().ToString(StringTables.StringTable.CachedText264()).Length - 2, StringTables.StringTable.CachedText069());
+      secondaryCodeLabel.Text = scanner.GetFirstMatch().GetVersionNumber().ToString(StringTables.StringTable.CachedText264()).Insert(scanner.GetFirstMatch().GetVersionNumber().ToString(StringTables.StringTable.CachedText264()).Length - 2, StringTables.StringTable.CachedText069());
      } else if (scanner.GetFirstEntry() != null) {
       deviceNameLabel.Text = scanner.GetFirstEntry().GetPath();
       primaryCodeLabel.Text = StringTables.StringTable.CachedText236();

@@ -37,7 +37,7 @@ namespace App
                 }
                 controller.ReadCaps(handle);
             }
-            if (channel.B() != StringTable.CachedText006())
+            if (channel.GetProductName() != StringTable.CachedText006())
             {
                 matches.Add(new CommandMatcher(channel, controller.Attributes));
             }

@@ -116,7 +116,7 @@ namespace App
         {
             try
             {
-                using (PendingRequest request = match.A().OpenRequest())
+                using (PendingRequest request = match.GetChannel().OpenRequest())
                 {
                     request.Lock(LockTimeout);
                     try

@@ -14,9 +14,9 @@ namespace App.Tests
             DeviceScanner scanner = new DeviceScanner(new ILogger());
             Assert.True(scanner.Scan());
             CommandMatcher match = scanner.GetFirstMatch();
-            Assert.Equal(0x2A5C, match.b());
-            Assert.Equal(0x0100, match.C());
-            Assert.Equal(StringTable.CachedText009(), match.A().B());
+            Assert.Equal(0x2A5C, match.GetProductId());
+            Assert.Equal(0x0100, match.GetVersionNumber());
+            Assert.Equal(StringTable.CachedText009(), match.GetChannel().GetProductName());
         }
 
         [Fact]

@@ -65,7 +65,7 @@ namespace App.Tests
         public void WordsAreStoredLittleEndian()
         {
             string folder = Devices.Folder("keyboard", Devices.Keyboard);
-            ChannelBase channel = Keyboard().A();
+            ChannelBase channel = Keyboard().GetChannel();
             using (PendingRequest request = channel.OpenRequest())
             {
                 request.WriteWord(4, 0x1234);
