@@ -31,57 +31,57 @@ namespace App {
             }
         }
 
-        internal static System.Drawing.Bitmap GetBitmapOne() {
+        internal static System.Drawing.Bitmap GetCheckBitmap() {
             object obj = ResourceManager.GetObject(StringTables.StringTable.CachedText095(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
-        internal static System.Drawing.Bitmap GetBitmapTwo() {
+        internal static System.Drawing.Bitmap GetCloseBitmap() {
             object obj = ResourceManager.GetObject(StringTables.StringTable.CachedText096(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
-        internal static System.Drawing.Bitmap GetBitmapThree() {
+        internal static System.Drawing.Bitmap GetUnknownBitmap() {
             object obj = ResourceManager.GetObject(StringTables.StringTable.CachedText097(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
-        internal static System.Drawing.Bitmap GetBitmapFour() {
+        internal static System.Drawing.Bitmap GetCrossBitmap() {
             object obj = ResourceManager.GetObject(StringTables.StringTable.CachedText098(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
-        internal static System.Drawing.Bitmap GetBitmapFive() {
+        internal static System.Drawing.Bitmap GetInfoBitmap() {
             object obj = ResourceManager.GetObject(StringTables.StringTable.CachedText099(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
-        internal static System.Drawing.Bitmap GetBitmapSix() {
+        internal static System.Drawing.Bitmap GetLogBitmap() {
             object obj = ResourceManager.GetObject(StringTables.StringTable.CachedText100(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
-        internal static System.Drawing.Bitmap GetBitmapSeven() {
+        internal static System.Drawing.Bitmap GetOpenBitmap() {
             object obj = ResourceManager.GetObject(StringTables.StringTable.CachedText101(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
-        internal static System.Drawing.Bitmap GetBitmapEight() {
+        internal static System.Drawing.Bitmap GetFlashBitmap() {
             object obj = ResourceManager.GetObject(StringTables.StringTable.CachedText102(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
-        internal static System.Drawing.Bitmap GetBitmapNine() {
+        internal static System.Drawing.Bitmap GetRetrieveBitmap() {
             object obj = ResourceManager.GetObject(StringTables.StringTable.CachedText103(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
-        internal static System.Drawing.Bitmap GetBitmapTen() {
+        internal static System.Drawing.Bitmap GetSaveBitmap() {
             object obj = ResourceManager.GetObject(StringTables.StringTable.CachedText104(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
 
-        internal static System.Drawing.Bitmap GetBitmapEleven() {
+        internal static System.Drawing.Bitmap GetMismatchBitmap() {
             object obj = ResourceManager.GetObject(StringTables.StringTable.CachedText105(), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }

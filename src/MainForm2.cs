@@ -75,7 +75,7 @@ namespace App {
     }
 
     /// <summary>Creates and initializes.</summary>
-    private void DesignerMod() {
+    private void InitializeComponent() {
      mainMenu = new MenuStrip();
      fileMenuItem = new ToolStripMenuItem();
 
@@ -169,7 +169,7 @@ namespace App {
      fileMenuItem.Size = new Size(37, 20);
      fileMenuItem.Text = StringTables.StringTable.CachedText198();
      // openMenuItem
-     openMenuItem.Image = (Image)ImageResources.GetBitmapSeven();
+     openMenuItem.Image = ImageResources.GetOpenBitmap();
      openMenuItem.Name = StringTables.StringTable.CachedText199();
      openMenuItem.Size = new Size(103, 22);
      openMenuItem.Text = StringTables.StringTable.CachedText200();
@@ -178,7 +178,7 @@ namespace App {
      fileSeparatorOne.Name = StringTables.StringTable.CachedText201();
      fileSeparatorOne.Size = new Size(100, 6);
      // closeMenuItem
-     closeMenuItem.Image = (Image)ImageResources.GetBitmapTwo();
+     closeMenuItem.Image = ImageResources.GetCloseBitmap();
      closeMenuItem.Name = StringTables.StringTable.CachedText202();
      closeMenuItem.Size = new Size(103, 22);
      closeMenuItem.Text = StringTables.StringTable.CachedText203();
@@ -187,7 +187,7 @@ namespace App {
      fileSeparatorTwo.Name = StringTables.StringTable.CachedText204();
      fileSeparatorTwo.Size = new Size(100, 6);
      // exitMenuItem
-     exitMenuItem.Image = (Image)ImageResources.GetBitmapFour();
+     exitMenuItem.Image = ImageResources.GetCrossBitmap();
      exitMenuItem.Name = StringTables.StringTable.CachedText205();
      exitMenuItem.Size = new Size(103, 22);
      exitMenuItem.Text = StringTables.StringTable.CachedText206();
@@ -208,7 +208,7 @@ namespace App {
      viewSeparator.Name = StringTables.StringTable.CachedText211();
      viewSeparator.Size = new Size(120, 6);
      // saveLogMenuItem
-     saveLogMenuItem.Image = (Image)ImageResources.GetBitmapTen();
+     saveLogMenuItem.Image = ImageResources.GetSaveBitmap();
      saveLogMenuItem.Name = StringTables.StringTable.CachedText212();
      saveLogMenuItem.Size = new Size(123, 22);
      saveLogMenuItem.Text = StringTables.StringTable.CachedText213();
@@ -221,7 +221,7 @@ namespace App {
      helpMenuItem.Size = new Size(44, 20);
      helpMenuItem.Text = StringTables.StringTable.CachedText215();
      // aboutMenuItem
-     aboutMenuItem.Image = (Image)ImageResources.GetBitmapFive();
+     aboutMenuItem.Image = ImageResources.GetInfoBitmap();
      aboutMenuItem.Name = StringTables.StringTable.CachedText216();
      aboutMenuItem.Size = new Size(168, 22);
      aboutMenuItem.Text = StringTables.StringTable.CachedText217();
@@ -250,7 +250,7 @@ namespace App {
      toolBar.Text = StringTables.StringTable.CachedText220();
      // openButton
      openButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
-     openButton.Image = (Image)ImageResources.GetBitmapSeven();
+     openButton.Image = ImageResources.GetOpenBitmap();
      // Magenta pixels in the button images are drawn transparent.
      openButton.ImageTransparentColor = Color.Magenta;
      openButton.Name = StringTables.StringTable.CachedText221();
@@ -259,7 +259,7 @@ namespace App {
      openButton.Click += new EventHandler(OpenButton_Click);
      // closeButton
      closeButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
-     closeButton.Image = (Image)ImageResources.GetBitmapTwo();
+     closeButton.Image = ImageResources.GetCloseBitmap();
      closeButton.ImageTransparentColor = Color.Magenta;
      closeButton.Name = StringTables.StringTable.CachedText223();
      closeButton.Size = new Size(23, 22);
@@ -271,7 +271,7 @@ namespace App {
      // showLogButton
      showLogButton.CheckOnClick = true;
      showLogButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
-     showLogButton.Image = (Image)ImageResources.GetBitmapSix();
+     showLogButton.Image = ImageResources.GetLogBitmap();
      showLogButton.ImageTransparentColor = Color.Magenta;
      showLogButton.Name = StringTables.StringTable.CachedText226();
      showLogButton.Size = new Size(23, 22);
@@ -279,7 +279,7 @@ namespace App {
      showLogButton.Click += new EventHandler(ShowLogButton_Click);
      // saveLogButton
      saveLogButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
-     saveLogButton.Image = (Image)ImageResources.GetBitmapTen();
+     saveLogButton.Image = ImageResources.GetSaveBitmap();
      saveLogButton.ImageTransparentColor = Color.Magenta;
      saveLogButton.Name = StringTables.StringTable.CachedText228();
      saveLogButton.Size = new Size(23, 22);
@@ -384,7 +384,7 @@ namespace App {
      devicePanel.Size = new Size(230, 236);
      devicePanel.TabIndex = 0;
      // devicePicture
-     devicePicture.Image = (Image)ImageResources.GetBitmapThree();
+     devicePicture.Image = ImageResources.GetUnknownBitmap();
      devicePicture.Location = new Point(13, 13);
      devicePicture.Name = StringTables.StringTable.CachedText242();
      devicePicture.Size = new Size(16, 16);
@@ -412,7 +412,7 @@ namespace App {
      deviceNameLabel.TabIndex = 3;
      deviceNameLabel.Text = StringTables.StringTable.CachedText236();
      // primaryPicture
-     primaryPicture.Image = (Image)ImageResources.GetBitmapThree();
+     primaryPicture.Image = ImageResources.GetUnknownBitmap();
      primaryPicture.Location = new Point(163, 13);
      primaryPicture.Name = StringTables.StringTable.CachedText246();
      primaryPicture.Size = new Size(16, 16);
@@ -438,7 +438,7 @@ namespace App {
      primaryCodeLabel.TabIndex = 5;
      primaryCodeLabel.Text = StringTables.StringTable.CachedText236();
      // secondaryPicture
-     secondaryPicture.Image = (Image)ImageResources.GetBitmapThree();
+     secondaryPicture.Image = ImageResources.GetUnknownBitmap();
      secondaryPicture.Location = new Point(134, 35);
      secondaryPicture.Name = StringTables.StringTable.CachedText250();
      secondaryPicture.Size = new Size(16, 16);
@@ -464,7 +464,7 @@ namespace App {
      secondaryCodeLabel.TabIndex = 7;
      secondaryCodeLabel.Text = StringTables.StringTable.CachedText236();
      // retrieveButton
-     retrieveButton.Image = (Image)ImageResources.GetBitmapNine();
+     retrieveButton.Image = ImageResources.GetRetrieveBitmap();
      retrieveButton.ImageAlign = ContentAlignment.MiddleLeft;
      retrieveButton.Location = new Point(79, 84);
      // The 30 pixel top margin separates the buttons from the code rows above.
@@ -477,7 +477,7 @@ namespace App {
      retrieveButton.UseVisualStyleBackColor = true;
      retrieveButton.Click += new EventHandler(RetrieveButton_Click);
      // flashButton
-     flashButton.Image = (Image)ImageResources.GetBitmapEight();
+     flashButton.Image = ImageResources.GetFlashBitmap();
      flashButton.ImageAlign = ContentAlignment.MiddleLeft;
      flashButton.Location = new Point(20, 151);
      flashButton.Margin = new Padding(10, 30, 10, 3);
@@ -564,7 +564,7 @@ namespace App {
     private Boolean logVisible = true;
 
     /// <summary>Initializes a new instance of the MainForm2 class.</summary>
-    public MainForm2() { DesignerMod(); }
+    public MainForm2() { InitializeComponent(); }
 
     /// <summary>Handlers the Form Load Event.</summary>
     ///<param name="sender">Sender.</param>
@@ -613,8 +613,8 @@ namespace App {
 
     private void AboutMenuItem_Click(Object sender, EventArgs e) {
      // Shown modally, so the main form stays blocked until the dialog closes; then it is disposed.
-     using (AboutForm j = new AboutForm()) {
-      j.ShowDialog(); // Dialog Open
+     using (AboutForm aboutForm = new AboutForm()) {
+      aboutForm.ShowDialog(); // Dialog Open
      }
     }
 
@@ -660,7 +660,7 @@ namespace App {
      workSplit.Panel2Collapsed = !logVisible;
      showLogButton.Checked = logVisible;
      if (logVisible) {
-      showLogMenuItem.Image = (Image)ImageResources.GetBitmapOne();
+      showLogMenuItem.Image = ImageResources.GetCheckBitmap();
       showLogButton.Text = StringTables.StringTable.CachedText267();
      } else {
       // Without an image, the menu item shows no mark while the log is hidden.
@@ -692,32 +692,32 @@ namespace App {
       scriptNameLabel.Text = scriptReader.GetFileName();
       scriptCodesLabel.Text = scriptReader.GetPrimaryCodeText() + StringTables.StringTable.CachedText077() + scriptReader.GetSecondaryCodeText();
       if (scanner.GetFirstMatch() != null) {
-       devicePicture.Image = (Image)ImageResources.GetBitmapOne();
+       devicePicture.Image = ImageResources.GetCheckBitmap();
        deviceFound = true;
        if (primaryCodeLabel.Text == scriptReader.GetPrimaryCodeText()) {
-        primaryPicture.Image = (Image)ImageResources.GetBitmapOne();
+        primaryPicture.Image = ImageResources.GetCheckBitmap();
         primaryMatch = true;
        } else {
-        primaryPicture.Image = (Image)ImageResources.GetBitmapEleven();
+        primaryPicture.Image = ImageResources.GetMismatchBitmap();
        }
        if (secondaryCodeLabel.Text == scriptReader.GetSecondaryCodeText()) {
-        secondaryPicture.Image = (Image)ImageResources.GetBitmapOne();
+        secondaryPicture.Image = ImageResources.GetCheckBitmap();
         secondaryMatch = true;
        } else {
-        secondaryPicture.Image = (Image)ImageResources.GetBitmapEleven();
+        secondaryPicture.Image = ImageResources.GetMismatchBitmap();
        }
       } else {
        // No match but some entry: the device counts as found, but the code icons go back to the
        // image they were created with. primaryMatch stays false, so the status reports the primary
        // code.
        if (scanner.GetFirstEntry() != null) {
-        devicePicture.Image = (Image)ImageResources.GetBitmapOne();
+        devicePicture.Image = ImageResources.GetCheckBitmap();
         deviceFound = true;
        } else {
-        devicePicture.Image = (Image)ImageResources.GetBitmapThree();
+        devicePicture.Image = ImageResources.GetUnknownBitmap();
        }
-       primaryPicture.Image = (Image)ImageResources.GetBitmapThree();
-       secondaryPicture.Image = (Image)ImageResources.GetBitmapThree();
+       primaryPicture.Image = ImageResources.GetUnknownBitmap();
+       secondaryPicture.Image = ImageResources.GetUnknownBitmap();
 
       }
       // Status precedence is missing device first, then primary code, then secondary code. The
@@ -738,20 +738,20 @@ namespace App {
       // flashing stays off whatever is connected.
       if (scanner.GetFirstEntry() != null) {
 
-       devicePicture.Image = (Image)ImageResources.GetBitmapOne();
+       devicePicture.Image = ImageResources.GetCheckBitmap();
        deviceFound = true;
       } else {
-       devicePicture.Image = (Image)ImageResources.GetBitmapFour();
+       devicePicture.Image = ImageResources.GetCrossBitmap();
       }
       if (scanner.GetFirstMatch() != null) {
 
        // A match without a script gets a different code icon from no match at all, though neither
        // case compares codes.
-       primaryPicture.Image = (Image)ImageResources.GetBitmapFive();
-       secondaryPicture.Image = (Image)ImageResources.GetBitmapFive();
+       primaryPicture.Image = ImageResources.GetInfoBitmap();
+       secondaryPicture.Image = ImageResources.GetInfoBitmap();
       } else {
-       primaryPicture.Image = (Image)ImageResources.GetBitmapFour();
-       secondaryPicture.Image = (Image)ImageResources.GetBitmapFour();
+       primaryPicture.Image = ImageResources.GetCrossBitmap();
+       secondaryPicture.Image = ImageResources.GetCrossBitmap();
       }
       statusLabel.Text = StringTables.StringTable.CachedText272();
      }
