@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 namespace App {
   internal sealed class ErrorFormatter { // Win32 facade
 
-    #region Constatnt
+    #region Constant
 
     // Source flag (use WinApi message table)
     internal const Int16 FromSystem = 0x1000;
@@ -35,10 +35,9 @@ namespace App {
     internal String BuildErrorMessage(String text) {
      Int32 length = 0; // length
 
-     String message = StringTables.StringTable.CachedText006(); // message text
      // Buffer of 129 NUL characters. FormatMessage is told it may use 128 of them, which leaves
      // one character spare; only the length it returns is kept.
-     message = new String(Convert.ToChar(0), 129); // clear
+     String message = new String('\0', 129); // message text
 
      Int64 source = 0; // source of message
 

@@ -32,22 +32,17 @@ namespace App
 
         public virtual string GetPath()
         {
-            string result;
-            result = this.Path;
-            return result;
+            return this.Path;
         }
 
         public virtual void SetPath(string path)
         {
-            string path2 = path;
-            this.Path = path2;
+            this.Path = path;
         }
 
         public ChannelBase GetDevice()
         {
-            ChannelBase result;
-            result = this.Device;
-            return result;
+            return this.Device;
         }
 
         public virtual void WriteWord(uint offset, ushort value)
@@ -73,9 +68,7 @@ namespace App
 
         public bool TryLock(int timeout)
         {
-            bool result;
-            result = this.Device.TryWait(timeout);
-            return result;
+            return this.Device.TryWait(timeout);
         }
 
         public void Refresh()
@@ -85,9 +78,7 @@ namespace App
 
         public bool IsBlocking()
         {
-            bool result;
-            result = this.Blocking;
-            return result;
+            return this.Blocking;
         }
 
         public virtual void ShowMessage(System.Windows.Forms.Form owner)

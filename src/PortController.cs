@@ -139,20 +139,12 @@ namespace App
         /// </summary>
         public Boolean TryFlushQueue(SafeFileHandle hidHandle)
         {
-            bool success = false;
-
-            bool canContinue;
-
-            canContinue =
-                    !(hidHandle.IsInvalid || hidHandle.IsClosed);
-
-            if (!canContinue)
+            if (hidHandle.IsInvalid || hidHandle.IsClosed)
                 return false;
 
             try
             {
-                success = FlushQueue(hidHandle);
-                return success;
+                return FlushQueue(hidHandle);
             }
             catch (System.Exception exn)
             {
@@ -168,11 +160,10 @@ namespace App
         public HidpCaps ReadCaps(SafeFileHandle hidHandle)
         {
             IntPtr preparsedData = default(IntPtr);
-            int result = 0;
             try
             {
                 GetPreparsedData(hidHandle, ref preparsedData);
-                result = GetCaps(preparsedData, ref Capabilities);
+                GetCaps(preparsedData, ref Capabilities);
             }
             catch (System.Exception exn)
             {
@@ -201,10 +192,10 @@ namespace App
             {
                 usage = capabilities.UsagePage * 256 + capabilities.Usage;
 
-                if (usage == Convert.ToInt32(258))
+                if (usage == 258)
                     result = StringTable.CachedText008();
 
-                if (usage == Convert.ToInt32(262))
+                if (usage == 262)
                     result = StringTable.CachedText009();
             }
             catch (Exception exn)
@@ -230,12 +221,7 @@ namespace App
 
             try
             {
-                bool canContinue;
-
-                canContinue =
-                    !this.IsLegacyWindows();
-
-                if (canContinue)
+                if (!this.IsLegacyWindows())
                     success = GetNumInputBuffers(hidHandle, ref numberOfInputBuffers);
                 else
                 {
@@ -265,15 +251,7 @@ namespace App
         {
             try
             {
-                bool canContinue;
-
-                canContinue =
-                    !this.IsLegacyWindows();
-
-                if (canContinue)
-                    canContinue = SetNumInputBuffers(hidHandle, numberOfInputBuffers);
-
-                return canContinue;
+                return !this.IsLegacyWindows() && SetNumInputBuffers(hidHandle, numberOfInputBuffers);
             }
             catch (System.Exception exn)
             {
@@ -293,17 +271,7 @@ namespace App
                 OperatingSystem version = System.Environment.OSVersion;
                 Version windowsXP = new Version(5, 1);
 
-                bool canContinue;
-
-                canContinue =
-                    version.Version >= windowsXP;
-
-                if (canContinue)
-                    return true;
-                else
-                {
-                    return false;
-                }
+                return version.Version >= windowsXP;
             }
             catch (System.Exception exn)
             {
@@ -317,26 +285,12 @@ namespace App
         /// </summary>
         public Boolean IsLegacyWindows()
         {
-            Boolean result;
-
-            result = false;
-
             try
             {
                 OperatingSystem version = System.Environment.OSVersion;
                 Version windows98SecondEdition = new Version(4, 10, 2183);
 
-                bool canContinue;
-
-                canContinue =
-                    version.Version < windows98SecondEdition;
-
-                if (canContinue)
-                    result = true;
-                else
-                    result = false;
-
-                return result;
+                return version.Version < windows98SecondEdition;
             }
             catch (System.Exception exn)
             {
@@ -546,12 +500,7 @@ namespace App
                     // 997 is ERROR_IO_PENDING: the read goes on and writes into the buffers later.
                     pending = !success && Marshal.GetLastWin32Error() == 997;
 
-                    bool canContinue;
-
-                    canContinue =
-                        !success;
-
-                    if (canContinue)
+                    if (!success)
                     {
                         // A result of 0 is WAIT_OBJECT_0 (the event was signaled) and 258 is
                         // WAIT_TIMEOUT.
@@ -654,12 +603,7 @@ namespace App
                     // 997 is ERROR_IO_PENDING: the read goes on and writes into the buffers later.
                     pending = !success && Marshal.GetLastWin32Error() == 997;
 
-                    bool canContinue;
-
-                    canContinue =
-                        !success;
-
-                    if (canContinue)
+                    if (!success)
                     {
                         result =
                             NativeMethods.WaitForSingleObject(eventObject, 0);
@@ -736,12 +680,9 @@ namespace App
                         SafeFileHandle writeHandle
                     )
             {
-                bool success = false;
-
                 try
                 {
-                    success = PortController.SetFeature(writeHandle, reportBuffer, reportBuffer.Length);
-                    return success;
+                    return PortController.SetFeature(writeHandle, reportBuffer, reportBuffer.Length);
                 }
                 catch (System.Exception exn)
                 {
@@ -761,12 +702,9 @@ namespace App
                 SafeFileHandle writeHandle
             )
             {
-                Boolean success = false;
                 try
                 {
-                    success = PortController.SetOutputReport(writeHandle, reportBuffer, reportBuffer.Length);
-
-                    return success;
+                    return PortController.SetOutputReport(writeHandle, reportBuffer, reportBuffer.Length);
                 }
                 catch (System.Exception exn)
                 {
@@ -792,14 +730,9 @@ namespace App
                 {
                     success = NativeMethods.WriteFile(writeHandle, reportBuffer, reportBuffer.Length, ref numberOfBytesWritten, IntPtr.Zero);
 
-                    bool canContinue;
-
-                    canContinue =
-                        !success && !writeHandle.IsInvalid;
-
                     // Once closed, the handle reports IsClosed, and TryFlushQueue returns false
                     // for it.
-                    if (canContinue)
+                    if (!success && !writeHandle.IsInvalid)
                         writeHandle.Close();
 
                     return success;
