@@ -1,15 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using System.Linq.Expressions;
-using Microsoft.Win32.SafeHandles;
-using System.Collections.Concurrent;
-using Microsoft.VisualBasic;
-using System.Security;
-using System.Security.Permissions;
-using System.Xml.Serialization;
-using System.Xml.Schema;
-using App.Documents;
 using StringTables;
 
 namespace App

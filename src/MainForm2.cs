@@ -1,10 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
 using System.Drawing;
-using Microsoft.VisualBasic;
 
 namespace App {
   /// <summary>Represents the Main Form.</summary>

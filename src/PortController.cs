@@ -1,7 +1,4 @@
 using System;
-using System.Linq;
-using System.Linq.Expressions;
-using System.Xml.Serialization;
 using System.Runtime.InteropServices;
 using System.Threading;
 using Microsoft.Win32.SafeHandles;

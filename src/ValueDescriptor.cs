@@ -1,6 +1,4 @@
 using System;
-using Microsoft.Win32.SafeHandles;
-using System.Windows.Forms;
 namespace App
 {
     /// <summary>
