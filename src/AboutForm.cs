@@ -12,12 +12,12 @@ namespace App
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel;
         private System.Windows.Forms.PictureBox logoPictureBox;
-        private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Label label3;
-        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.Label labelProductName;
+        private System.Windows.Forms.Label labelVersion;
+        private System.Windows.Forms.Label labelCopyright;
+        private System.Windows.Forms.Label labelCompanyName;
         private System.Windows.Forms.TextBox textBoxDescription;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button okButton;
 
         // Clean up any resources being used.
         protected override void Dispose(bool disposing)
@@ -40,12 +40,12 @@ namespace App
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AboutForm));
             this.tableLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
             this.logoPictureBox = new System.Windows.Forms.PictureBox();
-            this.label1 = new System.Windows.Forms.Label();
-            this.label2 = new System.Windows.Forms.Label();
-            this.label3 = new System.Windows.Forms.Label();
-            this.label4 = new System.Windows.Forms.Label();
+            this.labelProductName = new System.Windows.Forms.Label();
+            this.labelVersion = new System.Windows.Forms.Label();
+            this.labelCopyright = new System.Windows.Forms.Label();
+            this.labelCompanyName = new System.Windows.Forms.Label();
             this.textBoxDescription = new System.Windows.Forms.TextBox();
-            this.button1 = new System.Windows.Forms.Button();
+            this.okButton = new System.Windows.Forms.Button();
             this.tableLayoutPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.logoPictureBox)).BeginInit();
             this.SuspendLayout();
@@ -56,12 +56,12 @@ namespace App
             this.tableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33F));
             this.tableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 67F));
             this.tableLayoutPanel.Controls.Add(this.logoPictureBox, 0, 0);
-            this.tableLayoutPanel.Controls.Add(this.label1, 1, 0);
-            this.tableLayoutPanel.Controls.Add(this.label2, 1, 1);
-            this.tableLayoutPanel.Controls.Add(this.label3, 1, 2);
-            this.tableLayoutPanel.Controls.Add(this.label4, 1, 3);
+            this.tableLayoutPanel.Controls.Add(this.labelProductName, 1, 0);
+            this.tableLayoutPanel.Controls.Add(this.labelVersion, 1, 1);
+            this.tableLayoutPanel.Controls.Add(this.labelCopyright, 1, 2);
+            this.tableLayoutPanel.Controls.Add(this.labelCompanyName, 1, 3);
             this.tableLayoutPanel.Controls.Add(this.textBoxDescription, 1, 4);
-            this.tableLayoutPanel.Controls.Add(this.button1, 1, 5);
+            this.tableLayoutPanel.Controls.Add(this.okButton, 1, 5);
             this.tableLayoutPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel.Location = new System.Drawing.Point(9, 9);
             this.tableLayoutPanel.Name = StringTable.CachedText013();
@@ -87,53 +87,53 @@ namespace App
             this.logoPictureBox.TabIndex = 12;
             this.logoPictureBox.TabStop = false;
             // 
-            // label1
+            // labelProductName
             // 
-            this.label1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.label1.Location = new System.Drawing.Point(143, 0);
-            this.label1.Margin = new System.Windows.Forms.Padding(6, 0, 3, 0);
-            this.label1.MaximumSize = new System.Drawing.Size(0, 17);
-            this.label1.Name = StringTable.CachedText016();
-            this.label1.Size = new System.Drawing.Size(271, 17);
-            this.label1.TabIndex = 19;
-            this.label1.Text = StringTable.CachedText017();
-            this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.labelProductName.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.labelProductName.Location = new System.Drawing.Point(143, 0);
+            this.labelProductName.Margin = new System.Windows.Forms.Padding(6, 0, 3, 0);
+            this.labelProductName.MaximumSize = new System.Drawing.Size(0, 17);
+            this.labelProductName.Name = StringTable.CachedText016();
+            this.labelProductName.Size = new System.Drawing.Size(271, 17);
+            this.labelProductName.TabIndex = 19;
+            this.labelProductName.Text = StringTable.CachedText017();
+            this.labelProductName.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
-            // label2
+            // labelVersion
             // 
-            this.label2.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.label2.Location = new System.Drawing.Point(143, 26);
-            this.label2.Margin = new System.Windows.Forms.Padding(6, 0, 3, 0);
-            this.label2.MaximumSize = new System.Drawing.Size(0, 17);
-            this.label2.Name = StringTable.CachedText018();
-            this.label2.Size = new System.Drawing.Size(271, 17);
-            this.label2.TabIndex = 0;
-            this.label2.Text = StringTable.CachedText019();
-            this.label2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.labelVersion.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.labelVersion.Location = new System.Drawing.Point(143, 26);
+            this.labelVersion.Margin = new System.Windows.Forms.Padding(6, 0, 3, 0);
+            this.labelVersion.MaximumSize = new System.Drawing.Size(0, 17);
+            this.labelVersion.Name = StringTable.CachedText018();
+            this.labelVersion.Size = new System.Drawing.Size(271, 17);
+            this.labelVersion.TabIndex = 0;
+            this.labelVersion.Text = StringTable.CachedText019();
+            this.labelVersion.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
-            // label3
+            // labelCopyright
             // 
-            this.label3.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.label3.Location = new System.Drawing.Point(143, 52);
-            this.label3.Margin = new System.Windows.Forms.Padding(6, 0, 3, 0);
-            this.label3.MaximumSize = new System.Drawing.Size(0, 17);
-            this.label3.Name = StringTable.CachedText020();
-            this.label3.Size = new System.Drawing.Size(271, 17);
-            this.label3.TabIndex = 21;
-            this.label3.Text = StringTable.CachedText021();
-            this.label3.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.labelCopyright.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.labelCopyright.Location = new System.Drawing.Point(143, 52);
+            this.labelCopyright.Margin = new System.Windows.Forms.Padding(6, 0, 3, 0);
+            this.labelCopyright.MaximumSize = new System.Drawing.Size(0, 17);
+            this.labelCopyright.Name = StringTable.CachedText020();
+            this.labelCopyright.Size = new System.Drawing.Size(271, 17);
+            this.labelCopyright.TabIndex = 21;
+            this.labelCopyright.Text = StringTable.CachedText021();
+            this.labelCopyright.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
-            // label4
+            // labelCompanyName
             // 
-            this.label4.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.label4.Location = new System.Drawing.Point(143, 78);
-            this.label4.Margin = new System.Windows.Forms.Padding(6, 0, 3, 0);
-            this.label4.MaximumSize = new System.Drawing.Size(0, 17);
-            this.label4.Name = StringTable.CachedText022();
-            this.label4.Size = new System.Drawing.Size(271, 17);
-            this.label4.TabIndex = 22;
-            this.label4.Text = StringTable.CachedText023();
-            this.label4.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.labelCompanyName.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.labelCompanyName.Location = new System.Drawing.Point(143, 78);
+            this.labelCompanyName.Margin = new System.Windows.Forms.Padding(6, 0, 3, 0);
+            this.labelCompanyName.MaximumSize = new System.Drawing.Size(0, 17);
+            this.labelCompanyName.Name = StringTable.CachedText022();
+            this.labelCompanyName.Size = new System.Drawing.Size(271, 17);
+            this.labelCompanyName.TabIndex = 22;
+            this.labelCompanyName.Text = StringTable.CachedText023();
+            this.labelCompanyName.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // textBoxDescription
             //
@@ -149,16 +149,16 @@ namespace App
             this.textBoxDescription.TabStop = false;
             this.textBoxDescription.Text = StringTable.CachedText025();
             // 
-            // button1
+            // okButton
             // 
-            this.button1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.button1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.button1.Location = new System.Drawing.Point(339, 239);
-            this.button1.Name = StringTable.CachedText026();
-            this.button1.Size = new System.Drawing.Size(75, 23);
-            this.button1.TabIndex = 24;
-            this.button1.Text = StringTable.CachedText027();
-            this.AcceptButton = this.button1;
+            this.okButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.okButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.okButton.Location = new System.Drawing.Point(339, 239);
+            this.okButton.Name = StringTable.CachedText026();
+            this.okButton.Size = new System.Drawing.Size(75, 23);
+            this.okButton.TabIndex = 24;
+            this.okButton.Text = StringTable.CachedText027();
+            this.AcceptButton = this.okButton;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(435, 283);
@@ -189,13 +189,13 @@ namespace App
             // Application title
             this.Text = String.Format(StringTable.CachedText030(), GetAssemblyTitle());
             // Product name
-            label1.Text = GetAssemblyProduct();
+            labelProductName.Text = GetAssemblyProduct();
             // Version
-            label2.Text = String.Format(StringTable.CachedText031(), GetAssemblyVersion());
+            labelVersion.Text = String.Format(StringTable.CachedText031(), GetAssemblyVersion());
             // Copyright info
-            label3.Text = GetAssemblyCopyright();
+            labelCopyright.Text = GetAssemblyCopyright();
             // Company info
-            label4.Text = GetAssemblyCompany();
+            labelCompanyName.Text = GetAssemblyCompany();
             // Description
             textBoxDescription.Text = GetAssemblyDescription();
         }

@@ -45,22 +45,22 @@ namespace App
         /// Sends as many reports as the buffer needs; a report the device refuses is thrown as a
         /// Win32Exception.
         /// </summary>
-        public override void WriteBuffer(uint offset, int BufferSize, byte[] Buffer)
+        public override void WriteBuffer(uint offset, int bufferSize, byte[] buffer)
         {
-            for (int done = 0, count; done < BufferSize; done += count)
+            for (int done = 0, count; done < bufferSize; done += count)
             {
-                count = this.ChunkLength(BufferSize - done);
+                count = this.ChunkLength(bufferSize - done);
                 byte[] report = this.Request(WriteCommand, offset + (uint)done, count);
-                Array.Copy(Buffer, done, report, HeaderLength, count);
+                Array.Copy(buffer, done, report, HeaderLength, count);
                 this.Send(report);
             }
         }
 
-        public override void ReadBuffer(uint offset, int BufferSize, ref byte[] Buffer)
+        public override void ReadBuffer(uint offset, int bufferSize, ref byte[] buffer)
         {
-            for (int done = 0, count; done < BufferSize; done += count)
+            for (int done = 0, count; done < bufferSize; done += count)
             {
-                count = this.ChunkLength(BufferSize - done);
+                count = this.ChunkLength(bufferSize - done);
                 this.Send(this.Request(ReadCommand, offset + (uint)done, count));
                 byte[] report = new byte[this.reportLength];
                 bool deviceDetected = true;
@@ -70,7 +70,7 @@ namespace App
                 {
                     throw new Win32Exception();
                 }
-                Array.Copy(report, 1, Buffer, done, count);
+                Array.Copy(report, 1, buffer, done, count);
             }
         }
 

@@ -40,10 +40,8 @@ namespace App
 
             if (logBox != null)
             {
-                var display = logBox;
-
                 // Each entry is prefixed with the local time and ends with a newline.
-                display.Text = display.Text + DateTime.Now.ToString() + StringTable.CachedText032() + s + Environment.NewLine;
+                logBox.Text = logBox.Text + DateTime.Now.ToString() + StringTable.CachedText032() + s + Environment.NewLine;
                 // Moving the caret to the end and scrolling keeps the newest entry visible.
                 logBox.SelectionStart = logBox.Text.Length;
                 logBox.ScrollToCaret();
@@ -67,15 +65,15 @@ namespace App
         {
             if (!noLog)
             {
-                SaveFileDialog saveFileDialog1 = new SaveFileDialog();
-                saveFileDialog1.Filter = StringTable.CachedText034();
-                saveFileDialog1.Title = StringTable.CachedText035();
-                saveFileDialog1.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-                saveFileDialog1.ShowDialog();
+                SaveFileDialog saveFileDialog = new SaveFileDialog();
+                saveFileDialog.Filter = StringTable.CachedText034();
+                saveFileDialog.Title = StringTable.CachedText035();
+                saveFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+                saveFileDialog.ShowDialog();
                 // If the file name is not an empty string, save the log to it.
-                if (saveFileDialog1.FileName != StringTable.CachedText006())
+                if (saveFileDialog.FileName != StringTable.CachedText006())
                 {
-                    SaveToPath(saveFileDialog1.FileName);
+                    SaveToPath(saveFileDialog.FileName);
                 }
             }
         }

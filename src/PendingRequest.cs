@@ -120,10 +120,10 @@ namespace App
 
         public abstract void WriteByte(uint offset, byte value);
 
-        public abstract void WriteBuffer(uint offset, int BufferSize, byte[] Buffer);
+        public abstract void WriteBuffer(uint offset, int bufferSize, byte[] buffer);
 
         public abstract byte ReadByte(uint offset);
 
-        public abstract void ReadBuffer(uint offset, int BufferSize, ref byte[] Buffer);
+        public abstract void ReadBuffer(uint offset, int bufferSize, ref byte[] buffer);
     }
 }

@@ -70,10 +70,10 @@ namespace App.Tests
             using (AboutForm about = new AboutForm())
             {
                 Assert.Equal(String.Format(StringTable.CachedText030(), "App"), about.Text);
-                Assert.Equal("App", Devices.Text(about, "label1"));
-                Assert.Equal(String.Format(StringTable.CachedText031(), "1.0.0.0"), Devices.Text(about, "label2"));
-                Assert.StartsWith("Copyright", Devices.Text(about, "label3"));
-                Assert.Equal("App developers", Devices.Text(about, "label4"));
+                Assert.Equal("App", Devices.Text(about, "labelProductName"));
+                Assert.Equal(String.Format(StringTable.CachedText031(), "1.0.0.0"), Devices.Text(about, "labelVersion"));
+                Assert.StartsWith("Copyright", Devices.Text(about, "labelCopyright"));
+                Assert.Equal("App developers", Devices.Text(about, "labelCompanyName"));
                 Assert.Contains("HID device", Devices.Text(about, "textBoxDescription"));
             }
         }
